@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+
+public class goalkeepers : MonoBehaviour {
+	[System.NonSerialized]
+	public static bool goalskeeper;
+	public GameObject animationObject;
+	public goalkeepers() {
+	}
+	public virtual void Start() {
+		goalskeeper = false;
+	}
+	public virtual void Update() {
+		var a = true;
+		// The static flag is shared, so the first instance to see it starts the clip and clears
+		// it, and other instances skip it.
+		if (goalskeeper == a) {
+			StartCoroutine(animatess());
+			goalskeeper = false;
+		}
+	}
+	public virtual IEnumerator animatess() {
+		gameObject.animation.CrossFade("goalkeeper_get_ball_front");
+		yield return new WaitForSeconds(5);
+		gameObject.animation.Stop("goalkeeper_get_ball_front");
+		gameObject.animation.CrossFade("goalkeeper_rest");
+		yield return new WaitForSeconds(animation["goalkeeper_rest"].length);
+	}
+	public virtual void Main() {
+	}
+}

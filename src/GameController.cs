@@ -134,7 +134,7 @@ public class GameController : MonoBehaviour
 			posi.x = Random.Range(-4.35f,5.0f);
 			posi.y = Random.Range(1.4f,2.8f);
 			posi.z = 54.5f;
-			
+			plus_ten.transform.position = posi ;
 		}
 		counter = 0;
 		InvokeRepeating("ShowTimeGo",1,1.0f);

@@ -66,6 +66,7 @@ namespace UnityEngine
 		{
 			GameObject.scene.Clear();
 			time = 0;
+			Time.time = Time.timeSinceLevelLoad = 0;
 			PlayerPrefs.prefs.Clear();
 			Application.isEditor = false;
 			Debug.last = null;

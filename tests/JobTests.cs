@@ -78,7 +78,7 @@ public class JobTests
 					continue;
 				}
 				Vector3 at = game.objects[Assert.Single(shown)].transform.position;
-				Assert.Contains(shown[0], mode == "RandomMode" ? "plus_ten" : "clok small_target med_target");
+				Assert.Contains(shown[0], mode == "RandomMode" ? new[] { "plus_ten" } : new[] { "clok", "small_target", "med_target" });
 				Assert.InRange(at.x, -4.35f, 5f);
 				Assert.InRange(at.y, 1.4f, 2.8f);
 				Assert.Equal(54.5f, at.z);

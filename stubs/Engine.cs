@@ -78,7 +78,7 @@ namespace UnityEngine
 		public static float time, deltaTime, timeSinceLevelLoad;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{

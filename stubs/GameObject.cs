@@ -81,10 +81,7 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
 		public AudioSource audio { get { return gameObject.audio; } }
-		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Animation animation { get { return gameObject.animation; } }
-		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		internal virtual Component CopyTo(GameObject owner)
 		{

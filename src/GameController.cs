@@ -85,6 +85,7 @@ public class GameController : MonoBehaviour
             audio.mute =  true;
         }
 		rep_button = false;
+		isreplay = false; showReplyCams = false;
 		isball = true;
 		score = 0;
 		repcount = 0;
@@ -201,7 +202,7 @@ public class GameController : MonoBehaviour
 		// Puts the camera 7.5 units behind the new ball on z. A time of 0 makes the move
 		// immediate.
 		iTween.MoveTo(gameObject,new Hashtable(){{"x", point.position.x}, {"z", point.position.z - 7.5f}, {"time", 0.0f}});
-		iTween.RotateTo(gameObject, new Hashtable(){{"y", point.rotation.y} , {"time" , 0.0f}});
+		iTween.RotateTo(gameObject, new Hashtable(){{"y", point.rotation.eulerAngles.y} , {"time" , 0.0f}});
 		if (Constants.CURRENT_MODE == "TimeAttackMode") 
 		{
 			clok.SetActive(true);
@@ -507,6 +508,20 @@ public class GameController : MonoBehaviour
 			wall5.wallanim5 = true;
             wall6.wallanim6 = true;
 			//swing the ball
+			StartCoroutine(AddSwingEffect(0.08f , (int)(swingFactor*10)));
+			StartCoroutine(AddSwingEffect(0.1f , (int)(swingFactor*20)));
+			StartCoroutine(AddSwingEffect(0.12f , (int)(swingFactor*30)));
+			StartCoroutine(AddSwingEffect(0.14f , (int)(swingFactor*40)));
+			StartCoroutine(AddSwingEffect(0.16f , (int)(swingFactor*50)));
+			StartCoroutine(AddSwingEffect(0.18f , (int)(swingFactor*60)));
+			StartCoroutine(AddSwingEffect(0.2f , (int)(swingFactor*70)));
+			StartCoroutine(AddSwingEffect(0.22f , (int)(swingFactor*80)));
+			StartCoroutine(AddSwingEffect(0.28f , (int)(swingFactor*60)));
+			StartCoroutine(AddSwingEffect(0.3f , (int)(swingFactor*50)));
+			StartCoroutine(AddSwingEffect(0.32f , (int)(swingFactor*40)));
+			StartCoroutine(AddSwingEffect(0.34f , (int)(swingFactor*30)));
+			StartCoroutine(AddSwingEffect(0.36f , (int)(swingFactor*20)));
+			StartCoroutine(AddSwingEffect(0.38f , (int)(swingFactor*10)));
 			tempBall.GetComponent<RotateAround>().enabled =true;
 			boolcammove = true;
 		}
@@ -587,12 +602,12 @@ public class GameController : MonoBehaviour
 			player3.player3anim = true;
 			player4.player4anim = true;
 			yield return new WaitForSeconds(1.1f);
-		tempBall.rigidbody.AddForce( cameraRelativeFwd*340);
+		tempBall.rigidbody.AddForce( cameraRelativeFwd*320);
 		wall1.wallanim = true;
-		// All these coroutines start at once, so each delay counts from here and the 0.8 s push
-		// lands after the 0.38 s one. Pushes ramp from 10 to 80 and back to 10, times swingFactor,
-		// truncated to int. With swingFactor 1.5 the first is 15 and the peak 120.
-		StartCoroutine(AddSwingEffect(0.8f , (int)(swingFactor*10)));
+		// All these coroutines start at once, so each delay counts from here. Pushes ramp from 10
+		// to 80 and back to 10, times swingFactor, truncated to int. With swingFactor 1.5 the
+		// first is 15 and the peak 120. The same pushes as the kick in doAction.
+		StartCoroutine(AddSwingEffect(0.08f , (int)(swingFactor*10)));
 			StartCoroutine(AddSwingEffect(0.1f , (int)(swingFactor*20)));
 				StartCoroutine(AddSwingEffect(0.12f , (int)(swingFactor*30)));
 				StartCoroutine(AddSwingEffect(0.14f , (int)(swingFactor*40)));

@@ -19,7 +19,7 @@ public class JobTests
 	// A new run of the program: these statics are cleared only by a new process.
 	void Start(string mode = "TimeAttackMode", string music = "ON", string sound = "ON")
 	{
-		Constants.SHOULD_SKIP = GameController.isreplay = GameController.showReplyCams = false;
+		Constants.SHOULD_SKIP = false;
 		HowBouncy.oioi = HowBouncy.istarget = HowBouncy.isclok = HowBouncy.large = HowBouncy.med = HowBouncy.small = HowBouncy.miss = false;
 		Console.SetOut(output = new StringWriter());
 		game = new FreeKick(mode, music, sound);
@@ -141,8 +141,11 @@ public class JobTests
 	public void A_hit_scores_and_the_next_ball_waits_at_a_spawn_point()
 	{
 		Ready();
+		foreach (string spawn in new[] { "spawn1", "spawn2", "spawn3" })
+			game.objects[spawn].transform.rotation = Quaternion.Euler(0, 30, 0);
 		string status = Run(Kick, "wait 1.5", "hit med_target");
 		Assert.Equal(500, GameController.score);
+		Assert.Equal(30, game.objects["Main Camera"].transform.rotation.eulerAngles.y, 3);
 		Assert.Contains("screen [replay_btn, Score 500]", status);
 		Vector3 ball = Ball().transform.position;
 		Assert.Contains(ball, new[] { "spawn1", "spawn2", "spawn3" }.Select(s => game.objects[s].transform.position));
@@ -169,18 +172,31 @@ public class JobTests
 	public void A_replay_kicks_again_from_the_same_spot_and_scores_nothing()
 	{
 		Ready("TargetMode");
-		Run(Kick, "wait 1.5", "hit med_target");
+		Run(Kick, "wait 1.5");
+		Vector3 kicked = Ball().rigidbody.velocity;
+		Run("hit med_target");
 		Assert.Contains("replay_large", Run("tap 1200 125"));
 		string status = Run("tap 640 300");
 		Assert.True(ModeController.isGamePaused);
 		Assert.Contains("screen [replay_small, Score 500] targets []", status);
 		Assert.Equal(GameController.ball_loc, Ball().transform.position);
-		Run("wait 3.2");
+		Run("wait 3.5");
+		Assert.Equal(kicked.ToString(), Ball().rigidbody.velocity.ToString());
 		Assert.True(Ball().transform.position.z > 40);
 		Assert.True(Camera().y > 5);
 		Assert.Contains("targets [med_target (-2.0, 2.1, 54.5), small_target (0.0, 2.1, 54.5), target (2.0, 2.1, 54.5)]", Run("hit med_target"));
 		Assert.Equal(500, GameController.score);
 		Assert.False(ModeController.isGamePaused);
+
+		// Left by the back key with the replay panel open or the replay running, a new game starts clean.
+		foreach (string left in new[] { "tap 1200 125", "tap 640 300" })
+		{
+			Ready("TargetMode");
+			Run(Kick, "wait 1.5", "hit med_target", "tap 1200 125", left, "back");
+			Ready("TargetMode");
+			Assert.DoesNotContain("replay_large", Run("hit med_target"));
+			Assert.Equal(500, GameController.score);
+		}
 	}
 
 	[Fact]

@@ -24,14 +24,14 @@ public class GameController : MonoBehaviour
 	private GameObject tempBall,tempBall2;
 	public GameObject clok,med_target,small_target,target,plus_ten;
 	private float swipeType;
-	private float magintude;
+	private float magnitude;
 	private float swipeAngle;
 	private float startTime;
 	private Vector3 startPos,endPos;
 	private Vector2 force;
 	public Vector3 position;
 	private bool canPlayNow, timeToGo,isball,flik;
-	public static bool showReplyCams;
+	public static bool showReplayCams;
 	public static bool isreplay;
 	public static bool rep_button;
 	public static int repcount;
@@ -41,7 +41,7 @@ public class GameController : MonoBehaviour
 	public static float rep_swingFactor;
 	public static Vector2 rep;
     public static Vector3 ball_loc;
-	//========================================Reply System===============================
+	//========================================Replay System===============================
 	public Texture[] timeGoTex;
 	public Texture timeGoCurrTex;
 	public Texture wind_left, wind_rite;
@@ -85,7 +85,7 @@ public class GameController : MonoBehaviour
             audio.mute =  true;
         }
 		rep_button = false;
-		isreplay = false; showReplyCams = false;
+		isreplay = false; showReplayCams = false;
 		isball = true;
 		score = 0;
 		repcount = 0;
@@ -262,14 +262,14 @@ public class GameController : MonoBehaviour
 	
 	void Update()
 	{
-		if(HowBouncy.oioi==true || HowBouncy.istarget==true || HowBouncy.isclok==true)
+		if(HowBouncy.isplusten==true || HowBouncy.istarget==true || HowBouncy.isclok==true)
 		{
 			// This if has no braces, so it governs only the scoring chain. A replayed hit adds no
 			// points, but the ball is still destroyed and respawned below. Only one branch scores:
-			// 10 for oioi, otherwise 100, 500 or 1000 by target size. A hit with no size flag set
+			// 10 for plus_ten, otherwise 100, 500 or 1000 by target size. A hit with no size flag set
 			// scores nothing.
 			if(!isreplay)
-			if(HowBouncy.oioi == true)
+			if(HowBouncy.isplusten == true)
 				score +=10;
 			else if(HowBouncy.large == true)
 	             score +=100;
@@ -284,7 +284,7 @@ public class GameController : MonoBehaviour
 
 		}
 
-		if(!HowBouncy.oioi && HowBouncy.miss == true)
+		if(!HowBouncy.isplusten && HowBouncy.miss == true)
 		{
 			Destroy(tempBall);
 			InstantiateBallRandomly();
@@ -670,10 +670,10 @@ public class GameController : MonoBehaviour
 	        // The replay button appears only between a resolved ball and the next swipe, and never
 	        // while paused or over.
 	        if(GUI.Button(new Rect(native_width - replay_btn.width - 30,native_height-replay_btn.height*2-50,replay_btn.width,replay_btn.height),replay_btn,contentStyle))
-				showReplyCams=true;
+				showReplayCams=true;
             } 
 		}
-		if(showReplyCams)
+		if(showReplayCams)
 		{
 			GUI.Box(new Rect(0,0,native_width,native_height),string.Empty);
 			GUI.DrawTexture(new Rect(native_width/2-replay_large.width/2,native_height/2-replay_large.height/2-60,replay_large.width,replay_large.height),replay_large);
@@ -681,7 +681,7 @@ public class GameController : MonoBehaviour
 			if(GUI.Button(new Rect(native_width/2-top_cam.width/2,450,top_cam.width,top_cam.height+40),string.Empty,guiSkin.customStyles[11]))
             {
 				camview=2;
-				showReplyCams = false;
+				showReplayCams = false;
 				isreplay = true;
 				rep_button = false;
 				repcount++;
@@ -697,7 +697,7 @@ public class GameController : MonoBehaviour
 			}
 		}
 
-		if(repcount !=0  && isreplay==true && !showReplyCams)
+		if(repcount !=0  && isreplay==true && !showReplayCams)
         {
 			GUI.DrawTexture(new Rect(native_width - replay_small.width - 20 , 20, replay_small.width, replay_small.height),replay_small);
 		}

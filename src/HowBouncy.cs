@@ -4,15 +4,15 @@ using System.Collections;
 [System.Serializable]
 
 public class HowBouncy : MonoBehaviour {
-	public static bool oioi, istarget, isclok, large, med, small, miss;
+	public static bool isplusten, istarget, isclok, large, med, small, miss;
 	public virtual void Start() {
 		// Each new ball starts clean before GameController reads the flags again.
-		oioi = istarget = isclok = large = med = small = miss = false;
+		isplusten = istarget = isclok = large = med = small = miss = false;
 	}
 	public virtual void OnCollisionEnter(Collision collision) {
 		string hit = collision.gameObject.name;
 		if (hit == "plus_ten") {
-			oioi = true;
+			isplusten = true;
 		} else if (hit == "target") {
 			istarget = large = true;
 		} else if (hit == "med_target") {
@@ -22,7 +22,7 @@ public class HowBouncy : MonoBehaviour {
 		} else if (hit == "clok") {
 			isclok = true;
 		} else if (hit == "goalkeeper") {
-			goalkeepers.goalskeeper = true;
+			goalkeepers.goalkeeperanim = true;
 			miss = true;
 		} else {
 			miss = true;

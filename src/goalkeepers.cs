@@ -5,20 +5,20 @@ using System.Collections;
 
 public class goalkeepers : MonoBehaviour {
 	[System.NonSerialized]
-	public static bool goalskeeper;
+	public static bool goalkeeperanim;
 	public GameObject animationObject;
 	public goalkeepers() {
 	}
 	public virtual void Start() {
-		goalskeeper = false;
+		goalkeeperanim = false;
 	}
 	public virtual void Update() {
 		var a = true;
 		// The static flag is shared, so the first instance to see it starts the clip and clears
 		// it, and other instances skip it.
-		if (goalskeeper == a) {
+		if (goalkeeperanim == a) {
 			StartCoroutine(animatess());
-			goalskeeper = false;
+			goalkeeperanim = false;
 		}
 	}
 	public virtual IEnumerator animatess() {

@@ -20,7 +20,7 @@ public class JobTests
 	void Start(string mode = "TimeAttackMode", string music = "ON", string sound = "ON")
 	{
 		Constants.SHOULD_SKIP = false;
-		HowBouncy.oioi = HowBouncy.istarget = HowBouncy.isclok = HowBouncy.large = HowBouncy.med = HowBouncy.small = HowBouncy.miss = false;
+		HowBouncy.isplusten = HowBouncy.istarget = HowBouncy.isclok = HowBouncy.large = HowBouncy.med = HowBouncy.small = HowBouncy.miss = false;
 		Console.SetOut(output = new StringWriter());
 		game = new FreeKick(mode, music, sound);
 	}

@@ -183,11 +183,7 @@ public class GameController : MonoBehaviour
 		Vector3 val = new Vector3();
 		val.y = 2.860605f;
 		transform.position = val;
-		Vector3 euler = new Vector3();
-        euler.x = 0;
-        euler.y = 0;
-        euler.z = 0;
-        transform.rotation= Quaternion.Euler(euler);
+        transform.rotation= Quaternion.identity;
 		// The int overload of Random.Range excludes 3, so spawnPoints needs at least three
 		// entries. Points 0 and 1 get a swing factor of at most 1.01, point 2 up to 3.01.
 		int index = Random.Range(0,3);

@@ -13,10 +13,9 @@ public class goalkeepers : MonoBehaviour {
 		goalkeeperanim = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// The static flag is shared, so the first instance to see it starts the clip and clears
 		// it, and other instances skip it.
-		if (goalkeeperanim == a) {
+		if (goalkeeperanim) {
 			StartCoroutine(animatess());
 			goalkeeperanim = false;
 		}

@@ -14,10 +14,9 @@ public class player3 : MonoBehaviour {
 		player3anim = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// Clearing the shared static flag right after starting gives one clip per signal, played
 		// by only one instance.
-		if (player3anim == a) {
+		if (player3anim) {
 			StartCoroutine(animatess());
 			player3anim = false;
 		}

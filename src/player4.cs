@@ -13,8 +13,7 @@ public class player4 : MonoBehaviour {
 		player4anim = false;
 	}
 	public virtual void Update() {
-		var a = true;
-		if (player4anim == a) {
+		if (player4anim) {
 			StartCoroutine(animatess());
 			player4anim = false;
 		}

@@ -13,10 +13,9 @@ public class players : MonoBehaviour {
 		playeranim = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// The flag is static, so one signal starts a single playback, and clearing it stops the
 		// coroutine restarting next frame.
-		if (playeranim == a) {
+		if (playeranim) {
 			StartCoroutine(animatess());
 			playeranim = false;
 		}

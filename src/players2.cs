@@ -13,10 +13,9 @@ public class players2 : MonoBehaviour {
 		player2anim = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// Any instance may consume the shared flag, and clearing it here keeps one signal to one
 		// coroutine.
-		if (player2anim == a) {
+		if (player2anim) {
 			StartCoroutine(animatess());
 			player2anim = false;
 		}

@@ -12,10 +12,9 @@ public class playertackle : MonoBehaviour {
 		IsTackle = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// Clearing the static flag after starting stops Update launching another coroutine each
 		// frame.
-		if (IsTackle == a) {
+		if (IsTackle) {
 			StartCoroutine(animatess());
 			IsTackle = false;
 		}

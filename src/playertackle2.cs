@@ -12,10 +12,9 @@ public class playertackle2 : MonoBehaviour {
 		IsTackle2 = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// The first instance to read the shared flag plays the tackle, and later instances see it
 		// already cleared.
-		if (IsTackle2 == a) {
+		if (IsTackle2) {
 			StartCoroutine(animatess());
 			IsTackle2 = false;
 		}

@@ -14,8 +14,7 @@ public class playertackle3 : MonoBehaviour {
 	public virtual void Update() {
 		// One signal yields one playback, because the shared flag is reset as soon as the
 		// coroutine starts.
-		var a = true;
-		if (IsTackle3 == a) {
+		if (IsTackle3) {
 			StartCoroutine(animatess());
 			IsTackle3 = false;
 		}

@@ -12,9 +12,8 @@ public class wall1 : MonoBehaviour {
 		wallanim = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// Clearing the shared flag keeps one signal to one jump.
-		if (wallanim == a) {
+		if (wallanim) {
 			StartCoroutine(animatess());
 			wallanim = false;
 		}

@@ -12,9 +12,8 @@ public class wall2 : MonoBehaviour {
 		wallanim2 = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// The shared flag is cleared at once, so only one jump starts.
-		if (wallanim2 == a) {
+		if (wallanim2) {
 			StartCoroutine(animatess());
 			wallanim2 = false;
 		}

@@ -12,9 +12,8 @@ public class wall3 : MonoBehaviour {
 		wallanim3 = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// The shared flag is cleared at once, so only one jump starts.
-		if (wallanim3 == a) {
+		if (wallanim3) {
 			StartCoroutine(animatess());
 			wallanim3 = false;
 		}

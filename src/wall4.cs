@@ -12,9 +12,8 @@ public class wall4 : MonoBehaviour {
 		wallanim4 = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// The shared flag is cleared at once, so only one jump starts.
-		if (wallanim4 == a) {
+		if (wallanim4) {
 			StartCoroutine(animatess());
 			wallanim4 = false;
 		}

@@ -12,9 +12,8 @@ public class wall5 : MonoBehaviour {
 		wallanim5 = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// The shared flag is cleared at once, so only one jump starts.
-		if (wallanim5 == a) {
+		if (wallanim5) {
 			StartCoroutine(animatess());
 			wallanim5 = false;
 		}

@@ -12,9 +12,8 @@ public class wall6 : MonoBehaviour {
 		wallanim6 = false;
 	}
 	public virtual void Update() {
-		var a = true;
 		// The shared flag is cleared at once, so only one jump starts.
-		if (wallanim6 == a) {
+		if (wallanim6) {
 			StartCoroutine(animatess());
 			wallanim6 = false;
 		}

@@ -7,8 +7,6 @@ public class goalkeepers : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool goalkeeperanim;
 	public GameObject animationObject;
-	public goalkeepers() {
-	}
 	public virtual void Start() {
 		goalkeeperanim = false;
 	}

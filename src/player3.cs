@@ -7,8 +7,6 @@ public class player3 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool player3anim;
 	public GameObject animationObject;
-	public player3() {
-	}
 	public virtual void Start() {
 		// Resetting here drops any signal raised before this component starts.
 		player3anim = false;

@@ -7,8 +7,6 @@ public class player4 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool player4anim;
 	public GameObject animationObject;
-	public player4() {
-	}
 	public virtual void Start() {
 		player4anim = false;
 	}

@@ -7,8 +7,6 @@ public class players : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool playeranim;
 	public GameObject animationObject;
-	public players() {
-	}
 	public virtual void Start() {
 		playeranim = false;
 	}

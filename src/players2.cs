@@ -7,8 +7,6 @@ public class players2 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool player2anim;
 	public GameObject animationObject;
-	public players2() {
-	}
 	public virtual void Start() {
 		player2anim = false;
 	}

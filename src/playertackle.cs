@@ -6,8 +6,6 @@ using System.Collections;
 public class playertackle : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool IsTackle;
-	public playertackle() {
-	}
 	public virtual void Start() {
 		IsTackle = false;
 	}

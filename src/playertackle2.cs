@@ -6,8 +6,6 @@ using System.Collections;
 public class playertackle2 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool IsTackle2;
-	public playertackle2() {
-	}
 	public virtual void Start() {
 		IsTackle2 = false;
 	}

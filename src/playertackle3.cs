@@ -6,8 +6,6 @@ using System.Collections;
 public class playertackle3 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool IsTackle3;
-	public playertackle3() {
-	}
 	public virtual void Start() {
 		IsTackle3 = false;
 	}

@@ -6,8 +6,6 @@ using System.Collections;
 public class wall1 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool wallanim;
-	public wall1() {
-	}
 	public virtual void Start() {
 		wallanim = false;
 	}

@@ -6,8 +6,6 @@ using System.Collections;
 public class wall2 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool wallanim2;
-	public wall2() {
-	}
 	public virtual void Start() {
 		wallanim2 = false;
 	}

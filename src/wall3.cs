@@ -6,8 +6,6 @@ using System.Collections;
 public class wall3 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool wallanim3;
-	public wall3() {
-	}
 	public virtual void Start() {
 		wallanim3 = false;
 	}

@@ -6,8 +6,6 @@ using System.Collections;
 public class wall4 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool wallanim4;
-	public wall4() {
-	}
 	public virtual void Start() {
 		wallanim4 = false;
 	}

@@ -6,8 +6,6 @@ using System.Collections;
 public class wall5 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool wallanim5;
-	public wall5() {
-	}
 	public virtual void Start() {
 		wallanim5 = false;
 	}

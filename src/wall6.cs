@@ -6,8 +6,6 @@ using System.Collections;
 public class wall6 : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool wallanim6;
-	public wall6() {
-	}
 	public virtual void Start() {
 		wallanim6 = false;
 	}

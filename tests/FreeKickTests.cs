@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Plays the scene as example/ builds it, one command at a time, as a player would.
-public class JobTests
+public class FreeKickTests
 {
 	const string Kick = "swipe 640 100 700 400";
 	static readonly string[] targets = { "clok", "med_target", "small_target", "target", "plus_ten" };
